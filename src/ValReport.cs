@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using HideBehind.Wpf;
+
+namespace ValstatWpfDotNet45Rp
+{
+    public class ValReport : BindableBase, IValQueryResult
+    {
+        public ObservableCollection<ValMatch> ResultingCollection { get; }
+
+        public ObservableCollection<ValStatistics> StatisticsList { get; }
+
+        public ValReport()
+        {
+            ResultingCollection = new ObservableCollection<ValMatch>();
+            StatisticsList = new ObservableCollection<ValStatistics>();
+        }
+
+        /// <summary>
+        /// Replaced on every Update, so StopUpdate cancels only the latest run.
+        /// </summary>
+        CancellationTokenSource Cts { get; set; }
+
+        public void StopUpdate()
+        {
+            Cts.Cancel();
+        }
+
+        string _resultMessage;
+        public string Message {
+            get { return _resultMessage; }
+            private set { SetProperty(ref _resultMessage, value); }
+        }
+
+        string _selectedPlayers;
+        public string SelectedPlayers {
+            get { return _selectedPlayers; }
+            private set { SetProperty(ref _selectedPlayers, value); }
+        }
+
+        public async Task Update(ValQuery q, IEnumerable<ValMatch> collection)
+        {
+            var timer = Stopwatch.StartNew();
+            Cts = new CancellationTokenSource();
+            var token = Cts.Token;
+            try {
+                // If the token is cancelled before the task starts, the body never runs.
+                await Task.Factory.StartNew(() => {
+                    if (q.IsReplayHelperEnabled) {
+                        ResultingCollection.Clear();
+                        foreach (var x in collection) { ResultingCollection.Add(x); }
+                    }
+                    if (q.IsAggregationEnabled) {
+                        TakeStatistics(collection, q.SampleSize, q.SomeNames, token);
+                    }
+                    var m1 = q.NewMethod();
+                    var m4 = new ValStatistics(collection, q.SomeNames).ToMessage();
+                    var m5 = q.NewMethod5();
+                    SelectedPlayers = q.GetNames();
+                    // Elapsed is read last, so the time covers listing, sampling and building the
+                    // message.
+                    Message = m1 + m4 + timer.Elapsed.TotalMilliseconds.ToString("F3") + m5;
+                }, token, TaskCreationOptions.AttachedToParent, TaskScheduler.Current);
+            }
+            catch (AggregateException) {
+                throw;
+            }
+        }
+
+        void TakeStatistics(IEnumerable<ValMatch> target, int sampleSize, IEnumerable<string> someNames, CancellationToken token)
+        {
+            StatisticsList.Clear();
+            // 25 matches with sampleSize 10 give samples of 10, 10 and 5; sampleSize must be
+            // positive, or the loop ends only on cancellation.
+            while (target.Any()) {
+                StatisticsList.Add(new ValStatistics(target.Take(sampleSize), someNames));
+                target = target.Skip(sampleSize);
+                // Checked after adding, so a non-empty input always yields at least one sample.
+                if (token.IsCancellationRequested == true) return;
+            }
+        }
+    }
+}

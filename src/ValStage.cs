@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using HideBehind;
+
+namespace ValstatWpfDotNet45Rp
+{
+    public class ValStage : Base
+    {
+        public string Description { get; }
+
+        private string NewMethod1()
+        {
+            // Value equal to 2^count − 1 means every stage bit is set, e.g. 31 for five stages.
+            if (Value == Math.Pow(2, Env.Stages.Count) - 1)
+            {
+                return "すべてのステージ";
+            }
+            else if (Flags.Count() > 1)
+            {
+                // Lists use the short stage name, while a single stage shows the full name from
+                // Stage.
+                return string.Join(", ", Flags.Select(a => new ValStage(a).Shorthand));
+            }
+            else
+            {
+                return Stage;
+            }
+        }
+
+        public string Shorthand { get { return Log.ToShorthand(); } }
+
+        public string Stage { get { return Log.ToStage(); } }
+
+        public ValStage(int value) : base(value) { this.Description = this.NewMethod1(); }
+        public ValStage(string value) : base(value) { this.Description = this.NewMethod1(); }
+    }
+}
