@@ -25,6 +25,18 @@ namespace ValstatWpfDotNet45Rp.Properties {
             }
         }
         
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string TargetDirName {
+            get {
+                return ((string)(this["TargetDirName"]));
+            }
+            set {
+                this["TargetDirName"] = value;
+            }
+        }
+        
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("WATCH")]
@@ -40,6 +52,24 @@ namespace ValstatWpfDotNet45Rp.Properties {
         public string RegisteredDirName {
             get {
                 return ((string)(this["RegisteredDirName"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("database.xml")]
+        public string DatabaseFileName {
+            get {
+                return ((string)(this["DatabaseFileName"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("matches")]
+        public string RootElementName {
+            get {
+                return ((string)(this["RootElementName"]));
             }
         }
         
