@@ -1,12 +1,15 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Reactive.Linq;
+using System.Reflection;
 using System.Windows;
 using HideBehind;
 using HideBehind.Extensions;
 using HideBehind.Wpf;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
 
 // http://reactiveproperty.codeplex.com/wikipage?title=MVVMパターン
 
@@ -16,32 +19,32 @@ namespace ValstatWpfDotNet45Rp {
         #region フィールド
 
         /// <summary>
-        /// Each entry wraps one bit flag, 2^0 through 2^3 (1, 2, 4, 8), so a set of selections can
-        /// be combined into one integer mask by summing.
+        /// Each entry wraps one bit flag, 2^0 through 2^7 (1, 2, 4, ..., 128), one per Env character,
+        /// so a set of selections can be combined into one integer mask by summing.
         /// </summary>
         private ReadOnlyCollection<ValCharacter> _someValkyrieList
  = new ReadOnlyCollection<ValCharacter>(
-            Enumerable.Range(0, 4)
+            Enumerable.Range(0, Env.FullNames.Count)
                  .Select(a => Convert.ToInt32(Math.Pow(2, a)))
                  .Select(a => new ValCharacter(a))
                  .ToList());
 
         /// <summary>
-        /// Ten stage flags, 1 through 512; all selected sum to 1023.
+        /// One stage flag per Env stage, 1 through 128; all selected sum to 255.
         /// </summary>
         private ReadOnlyCollection<ValStage> _stageList
  = new ReadOnlyCollection<ValStage>(
-            Enumerable.Range(0, 10)
+            Enumerable.Range(0, Env.Stages.Count)
                  .Select(a => Convert.ToInt32(Math.Pow(2, a)))
                  .Select(a => new ValStage(a))
                  .ToList());
 
         /// <summary>
-        /// Eight mode flags, 1 through 128.
+        /// One mode flag per Env mode, 1 through 4.
         /// </summary>
         private ReadOnlyCollection<ValMode> _modeList
  = new ReadOnlyCollection<ValMode>(
-            Enumerable.Range(0, 8)
+            Enumerable.Range(0, Env.Modes.Count)
                  .Select(a => Convert.ToInt32(Math.Pow(2, a)))
                  .Select(a => new ValMode(a))
                  .ToList());
@@ -52,27 +55,27 @@ namespace ValstatWpfDotNet45Rp {
         /// </summary>
         private ReadOnlyCollection<ValCharacter> _otherValkyrieList
  = new ReadOnlyCollection<ValCharacter>(
-            Enumerable.Range(0, 4)
+            Enumerable.Range(0, Env.FullNames.Count)
                  .Select(a => Convert.ToInt32(Math.Pow(2, a)))
                  .Select(a => new ValCharacter(a))
                  .ToList());
 
         /// <summary>
-        /// Eight version flags, 1 through 128.
+        /// One version flag per Env version, 1 and 2.
         /// </summary>
         private ReadOnlyCollection<ValVersion> _versionList
  = new ReadOnlyCollection<ValVersion>(
-            Enumerable.Range(0, 8)
+            Enumerable.Range(0, Env.Versions.Count)
                  .Select(a => Convert.ToInt32(Math.Pow(2, a)))
                  .Select(a => new ValVersion(a))
                  .ToList());
 
         /// <summary>
-        /// Two result flags, 1 and 2.
+        /// One result flag per Env result: win 1, loss 2, draw 4.
         /// </summary>
         private ReadOnlyCollection<ValResult> _resultList
  = new ReadOnlyCollection<ValResult>(
-            Enumerable.Range(0, 2)
+            Enumerable.Range(0, Env.Results.Count)
                  .Select(a => Convert.ToInt32(Math.Pow(2, a)))
                  .Select(a => new ValResult(a))
                  .ToList());
@@ -109,6 +112,76 @@ namespace ValstatWpfDotNet45Rp {
         IDatabaseManager Database { get; }
 
         ValHub Hub { get; }
+
+        public MainViewModel() {
+            Report = new ValReport();
+            Database = new ValDatabase(new ValforceReplayParser());
+            Hub = new ValHub(Database, Report);
+
+            ReplayDirPath = Hub.ToReactivePropertyAsSynchronized(a => a.ReplayPath);
+            TargetDirName = Hub.ToReactivePropertyAsSynchronized(a => a.TargetDirName);
+            NameListBoxHeight = Hub.ToReactivePropertyAsSynchronized(a => a.NameListBoxHeight);
+            DataGridHeightAdjustment = Hub.ToReactivePropertyAsSynchronized(a => a.DataGridHeightAdjustment);
+            IsModeSelectorEnabled = Hub.ToReactivePropertyAsSynchronized(a => a.IsModeSelectorEnabled);
+            IsStandby = Hub.ObserveProperty(a => a.IsStandby).ToReactiveProperty();
+            IsReadyForUpdate = Hub.ObserveProperty(a => a.IsReadyForUpdate).ToReactiveProperty();
+            IsReadyForAggregation = Hub.ObserveProperty(a => a.IsReadyForAggregation).ToReactiveProperty();
+            IsReadyForRestoration = Hub.ObserveProperty(a => a.IsReadyForRestoration).ToReactiveProperty();
+
+            ResultMessage = Report.ObserveProperty(a => a.Message).ToReadOnlyReactiveProperty();
+            SelectedPlayers = Report.ObserveProperty(a => a.SelectedPlayers).ToReadOnlyReactiveProperty();
+            ResultingMatchList = Report.ResultingCollection.ToReadOnlyReactiveCollection();
+            StatisticsList = Report.StatisticsList.ToReadOnlyReactiveCollection();
+            PlayerList = Database.Players.ToReadOnlyReactiveCollection();
+            DatabaseStatusMessage = Database.ObserveProperty(a => a.StatusMessage).ToReadOnlyReactiveProperty();
+            ProgressRate = Database.ObserveProperty(a => a.ProgressRate).ToReadOnlyReactiveProperty();
+            var assemblyName = Assembly.GetExecutingAssembly().GetName();
+            AppInfo = Observable.Return(assemblyName.Name + " " + assemblyName.Version).ToReadOnlyReactiveProperty();
+
+            var query = Properties.Query.Default;
+            IsStartDateEnabled = new ReactiveProperty<bool>(query.IsStartDateEnabled);
+            StartDate = new ReactiveProperty<DateTime>(query.StartDate);
+            IsEndDateEnabled = new ReactiveProperty<bool>(query.IsEndDateEnabled);
+            EndDate = new ReactiveProperty<DateTime>(query.EndDate);
+            IsOtherPlayerEnabled = new ReactiveProperty<bool>(query.IsOthersNameEnabled);
+            IsAggregationEnabled = new ReactiveProperty<bool>(query.IsAggregationEnabled);
+            SampleSize = new ReactiveProperty<int>(query.SampleSize);
+            IsReplayHelperEnabled = new ReactiveProperty<bool>(query.IsReplayHelperEnabled);
+            // Versions are not saved with the query, so every version starts selected (~0).
+            SelectedVersions = ToSelection(VersionList, ~0);
+            SelectedModes = ToSelection(ModeList, query.Mode);
+            SelectedStages = ToSelection(StageList, query.Stage);
+            SomeValkyries = ToSelection(SomeValkyrieList, query.SomeValkyrie);
+            OtherValkyries = ToSelection(OtherValkyrieList, query.OtherValkyrie);
+            SelectedResults = ToSelection(ResultList, query.Result);
+            SomePlayers = new ReactiveCollection<ValPlayer>();
+            OtherPlayers = new ReactiveCollection<ValPlayer>();
+
+            ShowFolderPicker = ToCommand(ShowFolderPickerAction);
+            Aggregate = ToCommand(AggregateAction);
+            Update = ToCommand(UpdateAction);
+            Refresh = ToCommand(RefreshAction);
+            Restore = ToCommand(RestoreAction);
+            SaveQuery = ToCommand(SaveQueryAction);
+            SaveSettings = ToCommand(SaveSettingsAction);
+            OpenReplay = ToCommand(a => (a as ValMatch).OpenReplay());
+            ShowInExplorer = ToCommand(a => (a as ValMatch).ShowInExplorer());
+        }
+
+        static ReactiveCommand ToCommand(Action<object> action) {
+            var command = new ReactiveCommand();
+            command.Subscribe(action);
+            return command;
+        }
+
+        /// <summary>
+        /// The list items whose flag is in the mask, as the selection a list box starts with.
+        /// </summary>
+        static ReactiveCollection<T> ToSelection<T>(ReadOnlyCollection<T> list, int mask) where T : Base {
+            var selection = new ReactiveCollection<T>();
+            foreach (var item in list.Where(a => (a.Value & mask) != 0)) selection.Add(item);
+            return selection;
+        }
 
         #region プロパティ
 

@@ -17,9 +17,8 @@ namespace ValstatWpfDotNet45Rp
             }
             else if (Flags.Count() > 1)
             {
-                // Lists use the short stage name, while a single stage shows the full name from
-                // Stage.
-                return string.Join(", ", Flags.Select(a => new ValStage(a).Shorthand));
+                // Several flags are listed by each single flag's stage name.
+                return string.Join(", ", Flags.Select(a => new ValStage(a).Stage));
             }
             else
             {
