@@ -12,6 +12,7 @@ namespace ValstatWpfDotNet45Rp.Tests
             Assert.Equal("宝鏡メイ", new ValCharacter(4).Description);
             Assert.Equal("AI, ME", new ValCharacter(5).Description);
             Assert.Equal("すべてのキャラクター", new ValCharacter(255).Description);
+            Assert.Equal("SPACE ELEVATOR, ANCIENT RUINS", new ValStage(5).Description);
             Assert.Equal("勝ち, 引き分け", new ValResult(5).Description);
             Assert.Equal("すべての試合結果", new ValResult(7).Description);
         }
