@@ -19,9 +19,11 @@ namespace ValstatWpfDotNet45Rp
 
         public ValStatistics(IEnumerable<ValMatch> matches, IEnumerable<string> someNames)
         {
-            var results = matches.Select(a => ResultOf(a, someNames)).ToList();
-            From = matches.Select(a => a.Date).FirstOrDefault();
-            To = matches.Select(a => a.Date).LastOrDefault();
+            // ValReport hands in lazy Take/Skip chains: walk them once.
+            var list = matches.ToList();
+            var results = list.Select(a => ResultOf(a, someNames)).ToList();
+            From = list.Select(a => a.Date).FirstOrDefault();
+            To = list.Select(a => a.Date).LastOrDefault();
             Matches = results.Count;
             Wins = results.Count(a => a == 1);
             Losses = results.Count(a => a == 2);
