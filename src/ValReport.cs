@@ -22,13 +22,14 @@ namespace ValstatWpfDotNet45Rp
         }
 
         /// <summary>
-        /// Replaced on every Update, so StopUpdate cancels only the latest run.
+        /// Replaced on every Update, so StopUpdate cancels only the latest run; null until the
+        /// first Update, when there is nothing to stop.
         /// </summary>
         CancellationTokenSource Cts { get; set; }
 
         public void StopUpdate()
         {
-            Cts.Cancel();
+            Cts?.Cancel();
         }
 
         string _resultMessage;
@@ -75,12 +76,12 @@ namespace ValstatWpfDotNet45Rp
         void TakeStatistics(IEnumerable<ValMatch> target, int sampleSize, IEnumerable<string> someNames, CancellationToken token)
         {
             StatisticsList.Clear();
-            // 25 matches with sampleSize 10 give samples of 10, 10 and 5; sampleSize must be
-            // positive, or the loop ends only on cancellation.
-            while (target.Any()) {
+            // 25 matches with sampleSize 10 give samples of 10, 10 and 5; a sampleSize that is not
+            // positive gives no sample.
+            while (sampleSize > 0 && target.Any()) {
                 StatisticsList.Add(new ValStatistics(target.Take(sampleSize), someNames));
                 target = target.Skip(sampleSize);
-                // Checked after adding, so a non-empty input always yields at least one sample.
+                // Checked after adding, so the first sample is always taken.
                 if (token.IsCancellationRequested == true) return;
             }
         }

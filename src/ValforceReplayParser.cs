@@ -25,7 +25,7 @@ namespace ValstatWpfDotNet45Rp
                 // If the first line is not the valforce header, the remaining entries stay null,
                 // and later lookups of them fail.
                 if (cc[0] == props[0] + "valforce")
-                    for (int i = 1; i < propsCount; i++) { cc[i] = sr.ReadLine(); cc[i] = cc[i].Replace(props[i], string.Empty); }
+                    for (int i = 1; i < propsCount; i++) { cc[i] = sr.ReadLine() ?? throw new EndOfStreamException(); cc[i] = cc[i].Replace(props[i], string.Empty); }
             }
             finally
             {

@@ -10,9 +10,9 @@ namespace ValstatWpfDotNet45Rp.Tests
         static ValMatch Match(int day, string p1, string p2, string winner)
             => new ValMatch(1, new DateTime(2016, 5, day), 1, p1, p2, 1, 2, 1, winner, "x" + day + ".rep");
 
-        static ValQuery Query(bool isAggregationEnabled = true, bool isReplayHelperEnabled = true)
+        static ValQuery Query(bool isAggregationEnabled = true, bool isReplayHelperEnabled = true, int sampleSize = 10)
             => new ValQuery(3, 7, false, DateTime.MinValue, false, DateTime.MaxValue, new[] { "Alice" }, false, new string[0],
-                1, 255, 255, 7, isAggregationEnabled, 10, isReplayHelperEnabled);
+                1, 255, 255, 7, isAggregationEnabled, sampleSize, isReplayHelperEnabled);
 
         [Fact]
         public async Task MessageCountsResultsFromTheTargetsSide()
@@ -38,6 +38,31 @@ namespace ValstatWpfDotNet45Rp.Tests
             Assert.Equal(new[] { 80.0, 80.0, 80.0 }, report.StatisticsList.Select(a => a.WinningPercentage));
             Assert.Equal((matches[20].Date, matches[24].Date), (report.StatisticsList[2].From, report.StatisticsList[2].To));
             Assert.Equal(matches, report.ResultingCollection);
+        }
+
+        [Fact]
+        public async Task StopBeforeAnyUpdateLeavesTheNextUpdateWhole()
+        {
+            var report = new ValReport();
+            report.StopUpdate();
+
+            await report.Update(Query(), new[] { Match(1, "Alice", "Bob", "Alice") });
+
+            Assert.Single(report.StatisticsList);
+        }
+
+        [Fact]
+        public void SampleSizeBelowOneFinishesWithoutSubtotals()
+        {
+            var report = new ValReport();
+
+            var update = report.Update(Query(sampleSize: 0), new[] { Match(1, "Alice", "Bob", "Alice") });
+            var isFinished = update.Wait(5000);
+            report.StopUpdate();
+
+            Assert.True(isFinished);
+            Assert.Empty(report.StatisticsList);
+            Assert.StartsWith("[結果] Alice (神凪アイ): 1戦 1勝", report.Message);
         }
     }
 }
