@@ -8,7 +8,7 @@ namespace ValstatWpfDotNet45Rp
     public class ValCharacter : Base
     {
         public string Description { get; }
-        string NewMethod1()
+        string GetDescription()
         {
             // A value equal to 2^n - 1, with n the number of full names, has every character flag
             // set.
@@ -27,7 +27,7 @@ namespace ValstatWpfDotNet45Rp
         /// <summary>
         /// Description is computed once, when the object is built.
         /// </summary>
-        public ValCharacter(int value) : base(value) => Description = NewMethod1();
-        public ValCharacter(string value) : base(value) => Description = NewMethod1();
+        public ValCharacter(int value) : base(value) => Description = GetDescription();
+        public ValCharacter(string value) : base(value) => Description = GetDescription();
     }
 }

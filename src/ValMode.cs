@@ -8,7 +8,7 @@ namespace ValstatWpfDotNet45Rp
     {
         public string Description { get; }
 
-        private string NewMethod1()
+        private string GetDescription()
         {
             // Value equal to 2^count − 1 means every mode bit is set, e.g. 15 when there are 4
             // modes.
@@ -26,7 +26,7 @@ namespace ValstatWpfDotNet45Rp
 
         public string Mode { get { return Log.ToMode(); } }
 
-        public ValMode(int value) : base(value) { this.Description = this.NewMethod1(); }
-        public ValMode(string value) : base(value) { this.Description = this.NewMethod1(); }
+        public ValMode(int value) : base(value) { this.Description = this.GetDescription(); }
+        public ValMode(string value) : base(value) { this.Description = this.GetDescription(); }
     }
 }

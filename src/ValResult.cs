@@ -8,7 +8,7 @@ namespace ValstatWpfDotNet45Rp
     {
         public string Description { get; }
 
-        private string NewMethod()
+        private string GetDescription()
         {
             // Value equal to 2^count − 1 means every result bit is set, e.g. 7 for three results.
             if (Value == Math.Pow(2, Env.Results.Count) - 1) {
@@ -25,7 +25,7 @@ namespace ValstatWpfDotNet45Rp
 
         public string Result { get { return Log.ToResult(); } }
 
-        public ValResult(int value) : base(value) { this.Description = this.NewMethod(); }
-        public ValResult(string value) : base(value) { this.Description = this.NewMethod(); }
+        public ValResult(int value) : base(value) { this.Description = this.GetDescription(); }
+        public ValResult(string value) : base(value) { this.Description = this.GetDescription(); }
     }
 }

@@ -8,7 +8,7 @@ namespace ValstatWpfDotNet45Rp
     {
         public string Description { get; }
 
-        private string NewMethod1()
+        private string GetDescription()
         {
             // Value equal to 2^count − 1 means every stage bit is set, e.g. 31 for five stages.
             if (Value == Math.Pow(2, Env.Stages.Count) - 1)
@@ -30,7 +30,7 @@ namespace ValstatWpfDotNet45Rp
 
         public string Stage { get { return Log.ToStage(); } }
 
-        public ValStage(int value) : base(value) { this.Description = this.NewMethod1(); }
-        public ValStage(string value) : base(value) { this.Description = this.NewMethod1(); }
+        public ValStage(int value) : base(value) { this.Description = this.GetDescription(); }
+        public ValStage(string value) : base(value) { this.Description = this.GetDescription(); }
     }
 }

@@ -8,7 +8,7 @@ namespace ValstatWpfDotNet45Rp
     {
         public string Description { get; }
 
-        private string NewMethod1()
+        private string GetDescription()
         {
             // Value equal to 2^count − 1 means every version bit is set, e.g. 7 for three
             // versions.
@@ -29,7 +29,7 @@ namespace ValstatWpfDotNet45Rp
 
         public string Version { get { return Log.ToVersion(); } }
 
-        public ValVersion(int value) : base(value) { this.Description = this.NewMethod1(); }
-        public ValVersion(string value) : base(value) { this.Description = this.NewMethod1(); }
+        public ValVersion(int value) : base(value) { this.Description = this.GetDescription(); }
+        public ValVersion(string value) : base(value) { this.Description = this.GetDescription(); }
     }
 }
