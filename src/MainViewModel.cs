@@ -307,7 +307,7 @@ namespace ValstatWpfDotNet45Rp {
         /// </summary>
         private void AggregateAction(object a) {
             if (IsReadyForAggregation.Value) {
-                Hub.Hage(BuildQuery());
+                Hub.StartAggregation(BuildQuery());
             } else {
                 Hub.StopUpdate();
             }

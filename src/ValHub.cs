@@ -66,7 +66,7 @@ namespace ValstatWpfDotNet45Rp
         /// Sends the database subset for the query to the report; IsReadyForAggregation stays false
         /// until the report update returns.
         /// </summary>
-        public void Hage(ValQuery q)
+        public void StartAggregation(ValQuery q)
             => Task.Run(() => { IsStandby = false; IsReadyForAggregation = false; })
             .ContinueWith(_ => Report.Update(q, Database.GetSubset(q)))
             .ContinueWith(_ => { IsReadyForAggregation = true; IsStandby = true; });
