@@ -113,13 +113,13 @@ namespace ValstatWpfDotNet45Rp {
         /// Summary line naming the first target player, shortening to "first 他" when there are
         /// several.
         /// </summary>
-        public string NewMethod()
-            => @"[結果] " + NewMethod4(SomeNames) + @" (" + SomeValkyries.Description + @")";
+        public string GetResultHeading()
+            => @"[結果] " + AbbreviateNames(SomeNames) + @" (" + SomeValkyries.Description + @")";
 
-        public string NewMethod5()
+        public string GetConditionDescription()
             => @" ms."
                 + "\n"
-                + @"[条件] 対戦相手: " + GetV() + @" (" + OtherValkyries.Description + @")"
+                + @"[条件] 対戦相手: " + GetOpponentDescription() + @" (" + OtherValkyries.Description + @")"
                 + @"; 集計期間: " + GetDurationDescription() + @";"
                 + "\n"
                 + @"           ステージ: " + Stage.Description
@@ -127,31 +127,31 @@ namespace ValstatWpfDotNet45Rp {
                 + @"; バージョン: " + Version.Description
                 + @"; 試合結果: " + Result.Description + @".";
     
-        private string GetV() => IsOtherNamesEnabled ? NewMethod4(OthersNames) : @"すべてのプレイヤー";
+        private string GetOpponentDescription() => IsOtherNamesEnabled ? AbbreviateNames(OthersNames) : @"すべてのプレイヤー";
 
         private string GetDurationDescription()
             => IsStartDateEnabled
-                  ? GetV3()
-                  : GetV4()
+                  ? GetDurationFromStartDescription()
+                  : GetDurationToEndDescription()
               ;
 
         /// <summary>
         /// More than one name gives the first plus a suffix. An empty sequence gives null from
         /// FirstOrDefault.
         /// </summary>
-        private string NewMethod4(IEnumerable<string> names) => names.Count() > 1 ? names.FirstOrDefault() + @" 他" : names.FirstOrDefault();
+        private string AbbreviateNames(IEnumerable<string> names) => names.Count() > 1 ? names.FirstOrDefault() + @" 他" : names.FirstOrDefault();
 
         public string GetNames() => @"集計対象: " + String.Join(@", ", SomeNames) + @"; " + "\n" + @"対戦相手: " + String.Join(@", ", OthersNames) + @".";
 
-        private string GetV4() => IsEndDateEnabled
+        private string GetDurationToEndDescription() => IsEndDateEnabled
                   ? EndDate.ToShortDateString() + @" までの期間"
                   : @"すべての期間";
 
         /// <summary>
         /// Four combinations of the two date toggles produce open-ended or bounded period text;
-        /// GetV4 covers the start-disabled cases.
+        /// GetDurationToEndDescription covers the start-disabled cases.
         /// </summary>
-        private string GetV3()
+        private string GetDurationFromStartDescription()
             => IsEndDateEnabled
                   ? StartDate.ToShortDateString() + @" 以降 " + EndDate.ToShortDateString() + @" までの期間"
                   : StartDate.ToShortDateString() + @" 以降の期間";

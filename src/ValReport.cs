@@ -59,13 +59,13 @@ namespace ValstatWpfDotNet45Rp
                     if (q.IsAggregationEnabled) {
                         TakeStatistics(collection, q.SampleSize, q.SomeNames, token);
                     }
-                    var m1 = q.NewMethod();
-                    var m4 = new ValStatistics(collection, q.SomeNames).ToMessage();
-                    var m5 = q.NewMethod5();
+                    var heading = q.GetResultHeading();
+                    var totals = new ValStatistics(collection, q.SomeNames).ToMessage();
+                    var conditions = q.GetConditionDescription();
                     SelectedPlayers = q.GetNames();
                     // Elapsed is read last, so the time covers listing, sampling and building the
                     // message.
-                    Message = m1 + m4 + timer.Elapsed.TotalMilliseconds.ToString("F3") + m5;
+                    Message = heading + totals + timer.Elapsed.TotalMilliseconds.ToString("F3") + conditions;
                 }, token, TaskCreationOptions.AttachedToParent, TaskScheduler.Current);
             }
             catch (AggregateException) {
