@@ -49,28 +49,23 @@ namespace ValstatWpfDotNet45Rp
             var timer = Stopwatch.StartNew();
             Cts = new CancellationTokenSource();
             var token = Cts.Token;
-            try {
-                // If the token is cancelled before the task starts, the body never runs.
-                await Task.Factory.StartNew(() => {
-                    if (q.IsReplayHelperEnabled) {
-                        ResultingCollection.Clear();
-                        foreach (var x in collection) { ResultingCollection.Add(x); }
-                    }
-                    if (q.IsAggregationEnabled) {
-                        TakeStatistics(collection, q.SampleSize, q.SomeNames, token);
-                    }
-                    var heading = q.GetResultHeading();
-                    var totals = new ValStatistics(collection, q.SomeNames).ToMessage();
-                    var conditions = q.GetConditionDescription();
-                    SelectedPlayers = q.GetNames();
-                    // Elapsed is read last, so the time covers listing, sampling and building the
-                    // message.
-                    Message = heading + totals + timer.Elapsed.TotalMilliseconds.ToString("F3") + conditions;
-                }, token, TaskCreationOptions.AttachedToParent, TaskScheduler.Current);
-            }
-            catch (AggregateException) {
-                throw;
-            }
+            // If the token is cancelled before the task starts, the body never runs.
+            await Task.Factory.StartNew(() => {
+                if (q.IsReplayHelperEnabled) {
+                    ResultingCollection.Clear();
+                    foreach (var x in collection) { ResultingCollection.Add(x); }
+                }
+                if (q.IsAggregationEnabled) {
+                    TakeStatistics(collection, q.SampleSize, q.SomeNames, token);
+                }
+                var heading = q.GetResultHeading();
+                var totals = new ValStatistics(collection, q.SomeNames).ToMessage();
+                var conditions = q.GetConditionDescription();
+                SelectedPlayers = q.GetNames();
+                // Elapsed is read last, so the time covers listing, sampling and building the
+                // message.
+                Message = heading + totals + timer.Elapsed.TotalMilliseconds.ToString("F3") + conditions;
+            }, token, TaskCreationOptions.AttachedToParent, TaskScheduler.Current);
         }
 
         void TakeStatistics(IEnumerable<ValMatch> target, int sampleSize, IEnumerable<string> someNames, CancellationToken token)
@@ -82,7 +77,7 @@ namespace ValstatWpfDotNet45Rp
                 StatisticsList.Add(new ValStatistics(target.Take(sampleSize), someNames));
                 target = target.Skip(sampleSize);
                 // Checked after adding, so the first sample is always taken.
-                if (token.IsCancellationRequested == true) return;
+                if (token.IsCancellationRequested) return;
             }
         }
     }
