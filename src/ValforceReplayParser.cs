@@ -11,21 +11,21 @@ namespace ValstatWpfDotNet45Rp
     {
         public ValMatch ToValMatch(FileInfo repFileInfo, string pathToReplayDir)
         {
-            // Order matters: each prefix lines up with the file line at the same position, and cc
+            // Order matters: each prefix lines up with the file line at the same position, and values
             // keeps that position.
-            var props = new List<string> { "#game=", "#version=", "#date=", "#mode=", "#1,name=", "#2,name=", "#1,character=", "#2,character=", "#stage=", "#winner=", "#loser=" }.AsReadOnly();
-            int propsCount = props.Count();
-            var cc = new string[propsCount];
+            var prefixes = new List<string> { "#game=", "#version=", "#date=", "#mode=", "#1,name=", "#2,name=", "#1,character=", "#2,character=", "#stage=", "#winner=", "#loser=" }.AsReadOnly();
+            int prefixCount = prefixes.Count;
+            var values = new string[prefixCount];
             StreamReader sr = null;
 
             try
             {
                 sr = repFileInfo.OpenText();
-                cc[0] = sr.ReadLine();
+                values[0] = sr.ReadLine();
                 // If the first line is not the valforce header, the remaining entries stay null,
                 // and later lookups of them fail.
-                if (cc[0] == props[0] + "valforce")
-                    for (int i = 1; i < propsCount; i++) { cc[i] = sr.ReadLine() ?? throw new EndOfStreamException(); cc[i] = cc[i].Replace(props[i], string.Empty); }
+                if (values[0] == prefixes[0] + "valforce")
+                    for (int i = 1; i < prefixCount; i++) { values[i] = sr.ReadLine() ?? throw new EndOfStreamException(); values[i] = values[i].Replace(prefixes[i], string.Empty); }
             }
             finally
             {
@@ -33,9 +33,9 @@ namespace ValstatWpfDotNet45Rp
             }
 
             string fullName = repFileInfo.FullName;
-            var modeIndex = Env.Modes.IndexOf(cc[3]);
+            var modeIndex = Env.Modes.IndexOf(values[3]);
             var modeExponent = modeIndex.ToExponent();
-            var versionIndex = Env.Versions.IndexOf(cc[1]);
+            var versionIndex = Env.Versions.IndexOf(values[1]);
             var versionExponent = versionIndex.ToExponent();
             var version = versionIndex.ToVersion();
             var mode = modeIndex.ToMode();
@@ -61,14 +61,14 @@ namespace ValstatWpfDotNet45Rp
             return new ValMatch
                 (
                     versionExponent,
-                    DateTime.Parse(cc[2]),
+                    DateTime.Parse(values[2]),
                     modeExponent,
-                    cc[4],
-                    cc[5],
-                    Env.Shorthands.IndexOf(cc[6]).ToExponent(),
-                    Env.Shorthands.IndexOf(cc[7]).ToExponent(),
-                    Env.Stages.IndexOf(cc[8]).ToExponent(),
-                    cc[9],
+                    values[4],
+                    values[5],
+                    Env.Shorthands.IndexOf(values[6]).ToExponent(),
+                    Env.Shorthands.IndexOf(values[7]).ToExponent(),
+                    Env.Stages.IndexOf(values[8]).ToExponent(),
+                    values[9],
                     fullName
                 );
         }
@@ -77,8 +77,8 @@ namespace ValstatWpfDotNet45Rp
         /// pathToReplayDir\&lt;registered&gt;\dirName\V&lt;version&gt;; for example, with version
         /// 1.0, ...\dirName\x.rep becomes ...\&lt;registered&gt;\dirName\V1.0\x.rep.
         /// </summary>
-        string GetModeAndVersionAwarePath(string FilePath, string pathToReplayDir, string dirName, string version)
-            => FilePath.Replace(
+        string GetModeAndVersionAwarePath(string filePath, string pathToReplayDir, string dirName, string version)
+            => filePath.Replace(
                 Path.Combine(pathToReplayDir, dirName)
                 , Path.Combine(pathToReplayDir, Properties.Settings.Default.RegisteredDirName, dirName, "V" + version));
         public string SearchPattern { get; }
